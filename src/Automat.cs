@@ -80,8 +80,8 @@ namespace Automaton
         {
             if (mStates.ContainsKey(aStartStateName) && mStates.ContainsKey(aEndStateName))
             {
-                Activity tempActivity = mStates[aStartStateName].GetActivity(aActivity);
-                if (tempActivity != null && tempActivity.EndState.mName == aEndStateName)
+                Activity tempActivity = mStates[aStartStateName].GetActivity(aActivity, mStates[aEndStateName]);
+                if (tempActivity != null)
                 {
                     return false;
                 }
@@ -96,7 +96,7 @@ namespace Automaton
 
         public bool UpdateState(String aOldStateName, String aStateName, bool aIsEndState)
         {
-            if (mStates.ContainsKey(aOldStateName))
+            if (mStates.ContainsKey(aOldStateName) && (aStateName == aOldStateName || !mStates.ContainsKey(aStateName)))
             {
                 State tempState = mStates[aOldStateName];
                 mStates.Remove(aOldStateName);
@@ -142,19 +142,15 @@ namespace Automaton
             return false;
         }
 
-        /// <summary>
-        /// The old transition is looked up by symbol only, so the first transition with aOldActName
-        /// is the one replaced, whatever its target.
-        /// </summary>
         public bool UpdateActivity(String aOldActName, String aStartStateName, String aActivity, String aEndStateName)
         {
             if (mStates.ContainsKey(aStartStateName) && mStates.ContainsKey(aEndStateName))
             {
-                Activity tempOldActivity = mStates[aStartStateName].GetActivity(aOldActName);
+                Activity tempOldActivity = mStates[aStartStateName].GetActivity(aOldActName, mStates[aEndStateName]);
                 if (tempOldActivity != null)
                 {
-                    Activity tempNewActivity = mStates[aStartStateName].GetActivity(aActivity);
-                    if (tempNewActivity != null && tempNewActivity.EndState.mName == aEndStateName)
+                    Activity tempNewActivity = mStates[aStartStateName].GetActivity(aActivity, mStates[aEndStateName]);
+                    if (tempNewActivity != null)
                     {
                         return false;
                     }
@@ -277,13 +273,17 @@ namespace Automaton
 
         public void ReadXML(String aPath)
         {
+            AutomatonXML tempAutomat = XML.ReadXML(aPath);
+            if (tempAutomat == null)
+            {
+                return;
+            }
+
             mMaxX = 0;
             mMaxY = 0;
             mStartState = null;
             mSelectedState = null;
             mStates.Clear();
-
-            AutomatonXML tempAutomat = XML.ReadXML(aPath);
 
             foreach (StateXML tempState in tempAutomat.States)
             {

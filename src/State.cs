@@ -40,11 +40,11 @@ namespace Automaton
 
         #region Methoden
 
-        public Activity GetActivity(String aName)
+        public Activity GetActivity(String aName, State aEndState)
         {
             foreach (Activity tempActivity in mActivities)
             {
-                if (tempActivity.Key == aName)
+                if (tempActivity.Key == aName && tempActivity.EndState == aEndState)
                 {
                     return tempActivity;
                 }

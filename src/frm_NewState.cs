@@ -32,20 +32,15 @@ namespace Automaton
 
         private void cmd_OK_Click(object sender, EventArgs e)
         {
-            if (!this.mUpdate)
-            {
-                if (!this.mAutomat.NewState(this.txt_Name.Text, this.chk_EndState.Checked))
-                {
-                    MessageBox.Show("The state " + this.txt_Name.Text + " already exists.");
-                    return;
-                }
-            }
-            else if (this.mAutomat.SelectedState == null)
+            if (this.mUpdate && this.mAutomat.SelectedState == null)
             {
                 MessageBox.Show("Select the state to change first.");
                 return;
             }
-            else if (!this.mAutomat.UpdateState(this.mAutomat.SelectedState.mName, this.txt_Name.Text, this.chk_EndState.Checked))
+            bool tempDone = this.mUpdate
+                ? this.mAutomat.UpdateState(this.mAutomat.SelectedState.mName, this.txt_Name.Text, this.chk_EndState.Checked)
+                : this.mAutomat.NewState(this.txt_Name.Text, this.chk_EndState.Checked);
+            if (!tempDone)
             {
                 MessageBox.Show("The state " + this.txt_Name.Text + " already exists.");
                 return;

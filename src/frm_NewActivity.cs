@@ -39,7 +39,7 @@ namespace Automaton
             this.cmd_Change.Visible = aUpdate;
             this.cmd_Delete.Visible = aUpdate;
             if (!aUpdate)
-                this.ClientSize = new System.Drawing.Size(236, 119);
+                this.ClientSize = new System.Drawing.Size(this.ClientSize.Width, this.lst_Activities.Top);
             if (aUpdate && this.mAutomat.mStates.ContainsKey(aStartState))
             {
                 foreach (Activity activity in this.mAutomat.mStates[aStartState].mActivities)

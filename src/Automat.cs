@@ -113,11 +113,12 @@ namespace Automaton
 
         /// <summary>
         /// Incoming transitions from every state are removed first so no Activity keeps referring
-        /// to a state that is gone.
+        /// to a state that is gone. The start state is not deleted, because the automaton has no
+        /// other start.
         /// </summary>
         public bool DeleteState(String aStateName)
         {
-            if (mStates.ContainsKey(aStateName))
+            if (mStates.ContainsKey(aStateName) && mStates[aStateName] != mStartState)
             {
                 foreach (State tempStates in mStates.Values)
                 {
@@ -274,7 +275,9 @@ namespace Automaton
         public void ReadXML(String aPath)
         {
             AutomatonXML tempAutomat = XML.ReadXML(aPath);
-            if (tempAutomat == null)
+            // A file whose start state is not among its states is refused like one that does not
+            // load, so the current automaton is kept.
+            if (tempAutomat == null || tempAutomat.States == null || !Array.Exists(tempAutomat.States, tempState => tempState.Name == tempAutomat.StartState))
             {
                 return;
             }

@@ -54,6 +54,10 @@ namespace Automaton.Tests
                 Assert.Equal(new[] { "Z0", "Z2" }, tempAutomat.mStates.Keys.ToArray());
                 Assert.Equal(new[] { "b" }, tempAutomat.mStates["Z0"].mActivities.Select(a => a.Key).ToArray());
                 Assert.Empty(tempAutomat.mStates["Z2"].mActivities);
+
+                UI.ClickState(tempForm, tempAutomat.StartState);
+                UI.Click(tempForm, "cmd_Delete");
+                Assert.Same(tempAutomat.mStates["Z0"], tempAutomat.StartState);
             }
         }
 
@@ -120,6 +124,10 @@ namespace Automaton.Tests
                     Assert.False(tempAutomat.mStates["S"].mIsEndPoint);
                     Assert.Same(tempAutomat.mStates["Z1"], tempAutomat.mStates["S"].GetActivity("a", tempAutomat.mStates["Z1"]).EndState);
                     Assert.NotNull(tempAutomat.mStates["Z1"].GetActivity("", tempAutomat.mStates["S"]));
+
+                    File.WriteAllText(tempPath, File.ReadAllText(tempPath).Replace("StartState=\"S\"", "StartState=\"X\""));
+                    tempAutomat.ReadXML(tempPath);
+                    Assert.Same(tempAutomat.mStates["S"], tempAutomat.StartState);
                 }
             }
             finally

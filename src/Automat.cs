@@ -211,7 +211,10 @@ namespace Automaton
             #region markierung des ausgewählten Punktes
             if (mSelectedState != null)
             {
-                aGraphic.DrawEllipse(new Pen(Color.FromArgb(130, Color.LightBlue), 7), (float)mSelectedState.mMidPointX - RADIUS, (float)mSelectedState.mMidPointY - RADIUS, RADIUS * 2, RADIUS * 2);
+                using (Pen tempSelectedPen = new Pen(Color.FromArgb(130, Color.LightBlue), 7))
+                {
+                    aGraphic.DrawEllipse(tempSelectedPen, (float)mSelectedState.mMidPointX - RADIUS, (float)mSelectedState.mMidPointY - RADIUS, RADIUS * 2, RADIUS * 2);
+                }
             }
             #endregion
 
@@ -247,6 +250,10 @@ namespace Automaton
             PointF startpunkt = new PointF((float)mStartState.mMidPointX, (float)mStartState.mMidPointY);
             aGraphic.DrawLine(tempPen, (startpunkt.X - 2 * RADIUS), startpunkt.Y, startpunkt.X - RADIUS, startpunkt.Y);
             #endregion
+
+            tempPen.Dispose();
+            tempArrowEndCap.Dispose();
+            tempFont.Dispose();
         }
 
         public void GenerateMidPoints()
@@ -607,6 +614,10 @@ namespace Automaton
 
             aGraphic.DrawString(aName, tempFont, Brushes.Blue, textpoint);
             #endregion
+
+            tempPen.Dispose();
+            tempArrowEndCap.Dispose();
+            tempFont.Dispose();
         }
 
         private void DrawCircle(Graphics aGraphic, State aState, String aName)
@@ -633,6 +644,10 @@ namespace Automaton
             }
             aGraphic.DrawArc(tempPen, startpunktKreis.X, startpunktKreis.Y, RADIUS * 1.5f, RADIUS * 1.5f, 270 - 82, sweepCircle);
             #endregion
+
+            tempPen.Dispose();
+            tempArrowEndCap.Dispose();
+            tempFont.Dispose();
         }
     }
 }

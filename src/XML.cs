@@ -20,13 +20,13 @@ namespace Automaton
                 // pull in outside entities.
                 settings.DtdProcessing = DtdProcessing.Prohibit;
                 settings.XmlResolver = null;
+                // The XmlReader closes the file when it is disposed, also when deserializing throws.
+                settings.CloseInput = true;
                 reader = new StreamReader(aPath);
                 using (XmlReader xmlReader = XmlReader.Create(reader, settings))
                 {
                     tempXML = (formatter.Deserialize(xmlReader) as AutomatonXML);
                 }
-                // The reader is closed only on success; an exception thrown before this line
-                // leaves the file open.
                 reader.Close();
             }
             catch (Exception tempException)

@@ -224,6 +224,7 @@ namespace Automaton
             // last argument differs.
             frm_NewState aNewState = new frm_NewState(mAutomat, false);
             aNewState.ShowDialog();
+            aNewState.Dispose();
             DisplayUpdate();
         }
 
@@ -233,6 +234,7 @@ namespace Automaton
             // those texts are still the designer's defaults.
             frm_NewActivity aNewState = new frm_NewActivity(mAutomat, lbl_StartState.Text, lbl_EndState.Text, false);
             aNewState.ShowDialog();
+            aNewState.Dispose();
             DisplayUpdate();
         }
 
@@ -240,6 +242,7 @@ namespace Automaton
         {
             frm_NewState aNewState = new frm_NewState(mAutomat, true);
             aNewState.ShowDialog();
+            aNewState.Dispose();
             DisplayUpdate();
         }
 
@@ -247,6 +250,7 @@ namespace Automaton
         {
             frm_NewActivity aNewState = new frm_NewActivity(mAutomat, lbl_StartState.Text, lbl_EndState.Text, true);
             aNewState.ShowDialog();
+            aNewState.Dispose();
             DisplayUpdate();
         }
 
@@ -313,6 +317,7 @@ namespace Automaton
                         // save the image to disk
                         offScreenBitmap.Save(saveFileDialog.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
+                    offScreenBitmap.Dispose();
                 }
             }
         }
@@ -346,12 +351,14 @@ namespace Automaton
             // Testing words does not call DisplayUpdate, unlike the other dialogs.
             frm_Test aForm = new frm_Test(mAutomat);
             aForm.ShowDialog();
+            aForm.Dispose();
         }
 
         private void cmd_ReadRegEx_Click(object sender, System.EventArgs e)
         {
             frm_RegEx aForm = new frm_RegEx(mAutomat);
             aForm.ShowDialog();
+            aForm.Dispose();
             DisplayUpdate();
         }
 
@@ -404,6 +411,9 @@ namespace Automaton
 
             // This repeats chk_Background_CheckedChanged, so the background matches the box even
             // when the checkbox did not change.
+            // The replaced image is released, because each load below makes a new one.
+            if (this.pic_main.BackgroundImage != null)
+                this.pic_main.BackgroundImage.Dispose();
             if (chk_Background.Checked)
             {
                 System.ComponentModel.ComponentResourceManager resources =
@@ -420,6 +430,9 @@ namespace Automaton
 
         private void chk_Background_CheckedChanged(object sender, System.EventArgs e)
         {
+            // The replaced image is released, because each load below makes a new one.
+            if (this.pic_main.BackgroundImage != null)
+                this.pic_main.BackgroundImage.Dispose();
             if (chk_Background.Checked)
             {
                 System.ComponentModel.ComponentResourceManager resources =

@@ -38,7 +38,7 @@ namespace Automaton
                 {
                     foreach (Activity tempAct in tempState.mActivities)
                     {
-                        if (tempAct.Key == tempActivity.ToString())
+                        if (tempAct.Key == tempActivity)
                         {
                             endStateList.Add(tempAct.EndState);
                         }

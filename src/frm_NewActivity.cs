@@ -45,7 +45,7 @@ namespace Automaton
                 foreach (Activity activity in this.mAutomat.mStates[aStartState].mActivities)
                 {
                     if (activity.EndState.mName == aEndState)
-                        this.lst_Activities.Items.Add((object) activity);
+                        this.lst_Activities.Items.Add(activity);
                 }
             }
         }
@@ -190,17 +190,17 @@ namespace Automaton
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(236, 207);
-            this.Controls.Add((Control) this.cmd_Cancel);
-            this.Controls.Add((Control) this.cmd_Delete);
-            this.Controls.Add((Control) this.cmd_Change);
-            this.Controls.Add((Control) this.cmd_OK);
-            this.Controls.Add((Control) this.lst_Activities);
-            this.Controls.Add((Control) this.txt_Activity);
-            this.Controls.Add((Control) this.lbl_Activity);
-            this.Controls.Add((Control) this.lbl_EndState);
-            this.Controls.Add((Control) this.lbl_End);
-            this.Controls.Add((Control) this.lbl_StartState);
-            this.Controls.Add((Control) this.lbl_Start);
+            this.Controls.Add(this.cmd_Cancel);
+            this.Controls.Add(this.cmd_Delete);
+            this.Controls.Add(this.cmd_Change);
+            this.Controls.Add(this.cmd_OK);
+            this.Controls.Add(this.lst_Activities);
+            this.Controls.Add(this.txt_Activity);
+            this.Controls.Add(this.lbl_Activity);
+            this.Controls.Add(this.lbl_EndState);
+            this.Controls.Add(this.lbl_End);
+            this.Controls.Add(this.lbl_StartState);
+            this.Controls.Add(this.lbl_Start);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

@@ -104,11 +104,11 @@ namespace Automaton
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(236, 99);
-            this.Controls.Add((Control) this.cmd_Cancel);
-            this.Controls.Add((Control) this.cmd_OK);
-            this.Controls.Add((Control) this.chk_EndState);
-            this.Controls.Add((Control) this.txt_Name);
-            this.Controls.Add((Control) this.lbl_Name);
+            this.Controls.Add(this.cmd_Cancel);
+            this.Controls.Add(this.cmd_OK);
+            this.Controls.Add(this.chk_EndState);
+            this.Controls.Add(this.txt_Name);
+            this.Controls.Add(this.lbl_Name);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

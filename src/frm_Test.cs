@@ -29,15 +29,15 @@ namespace Automaton
             this.mAutomat = aAutomat;
             // Header lines are indented four spaces while found words get three, so word lookups
             // never match a state or transition line.
-            this.lst_Words.Items.Add((object) "States:");
+            this.lst_Words.Items.Add("States:");
             foreach (State state in this.mAutomat.mStates.Values)
-                this.lst_Words.Items.Add((object) ("    " + state.mName));
-            this.lst_Words.Items.Add((object) "");
-            this.lst_Words.Items.Add((object) "Activities:");
+                this.lst_Words.Items.Add("    " + state.mName);
+            this.lst_Words.Items.Add("");
+            this.lst_Words.Items.Add("Activities:");
             foreach (State state in this.mAutomat.mStates.Values)
             {
                 foreach (Activity activity in state.mActivities)
-                    this.lst_Words.Items.Add((object) ("    " + state.mName + " - " + activity.Name + " - " + activity.EndState.mName));
+                    this.lst_Words.Items.Add("    " + state.mName + " - " + activity.Name + " - " + activity.EndState.mName);
             }
         }
 
@@ -59,10 +59,10 @@ namespace Automaton
                 return;
             // The duplicate check scans the whole list, so each new word costs more as the list
             // grows.
-            if (aState.mIsEndPoint && !this.lst_Words.Items.Contains((object) ("   " + aWord)) && aWord.Length <= aMaxWordLength)
+            if (aState.mIsEndPoint && !this.lst_Words.Items.Contains("   " + aWord) && aWord.Length <= aMaxWordLength)
             {
                 ++aWordsCount;
-                this.lst_Words.Items.Add((object) ("   " + aWord));
+                this.lst_Words.Items.Add("   " + aWord);
             }
             // The step cap stops loops whose transitions leave the word no longer, for example a
             // size of 5 allows at most 50 steps.
@@ -85,18 +85,18 @@ namespace Automaton
             if (int.TryParse(this.txt_WordSize.Text, out result) && int.TryParse(this.txt_MaxWords.Text, out aMaxWords))
             {
                 this.lst_Words.Items.Clear();
-                this.lst_Words.Items.Add((object) "States:");
+                this.lst_Words.Items.Add("States:");
                 foreach (State state in this.mAutomat.mStates.Values)
-                    this.lst_Words.Items.Add((object) ("    " + state.mName));
-                this.lst_Words.Items.Add((object) "");
-                this.lst_Words.Items.Add((object) "Activities:");
+                    this.lst_Words.Items.Add("    " + state.mName);
+                this.lst_Words.Items.Add("");
+                this.lst_Words.Items.Add("Activities:");
                 foreach (State state in this.mAutomat.mStates.Values)
                 {
                     foreach (Activity activity in state.mActivities)
-                        this.lst_Words.Items.Add((object) ("    " + state.mName + " - " + activity.Name + " - " + activity.EndState.mName));
+                        this.lst_Words.Items.Add("    " + state.mName + " - " + activity.Name + " - " + activity.EndState.mName);
                 }
-                this.lst_Words.Items.Add((object) "");
-                this.lst_Words.Items.Add((object) ("Words length " + this.txt_WordSize.Text + ", max " + this.txt_MaxWords.Text + " Words:"));
+                this.lst_Words.Items.Add("");
+                this.lst_Words.Items.Add("Words length " + this.txt_WordSize.Text + ", max " + this.txt_MaxWords.Text + " Words:");
                 int aWordsCount = 0;
                 // The search starts from an empty word at the start state, so an accepting start
                 // state lists the empty word.
@@ -112,9 +112,9 @@ namespace Automaton
         {
             // The three-space prefix matches how Test stores words, so only word entries can be
             // selected.
-            if (!this.lst_Words.Items.Contains((object) ("   " + this.txt_Find.Text)))
+            if (!this.lst_Words.Items.Contains("   " + this.txt_Find.Text))
                 return;
-            this.lst_Words.SelectedIndex = this.lst_Words.Items.IndexOf((object) ("   " + this.txt_Find.Text));
+            this.lst_Words.SelectedIndex = this.lst_Words.Items.IndexOf("   " + this.txt_Find.Text);
         }
 
         /// <summary>
@@ -229,16 +229,16 @@ namespace Automaton
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(453, 316);
-            this.Controls.Add((Control) this.txt_MaxWords);
-            this.Controls.Add((Control) this.lbl_MaxWords);
-            this.Controls.Add((Control) this.lbl_Count);
-            this.Controls.Add((Control) this.txt_Find);
-            this.Controls.Add((Control) this.cmd_Find);
-            this.Controls.Add((Control) this.lbl_FindWords);
-            this.Controls.Add((Control) this.lst_Words);
-            this.Controls.Add((Control) this.txt_WordSize);
-            this.Controls.Add((Control) this.cmd_Test);
-            this.Controls.Add((Control) this.lbl_WordSize);
+            this.Controls.Add(this.txt_MaxWords);
+            this.Controls.Add(this.lbl_MaxWords);
+            this.Controls.Add(this.lbl_Count);
+            this.Controls.Add(this.txt_Find);
+            this.Controls.Add(this.cmd_Find);
+            this.Controls.Add(this.lbl_FindWords);
+            this.Controls.Add(this.lst_Words);
+            this.Controls.Add(this.txt_WordSize);
+            this.Controls.Add(this.cmd_Test);
+            this.Controls.Add(this.lbl_WordSize);
             this.MinimumSize = new System.Drawing.Size(460, 300);
             this.Name = "frm_Test";
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;

@@ -24,7 +24,7 @@ namespace Automaton
         private System.Windows.Forms.GroupBox grp_New;
         private System.Windows.Forms.Button cmd_UpdateStateName;
         private System.Windows.Forms.GroupBox groupBox1;
-        private System.Windows.Forms.Button cnd_UpdateActName;
+        private System.Windows.Forms.Button cmd_UpdateActName;
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.Button cmd_ReadRegEx;
         private System.Windows.Forms.OpenFileDialog openFileDialog;
@@ -220,7 +220,7 @@ namespace Automaton
 
         private void cmd_NewState_Click(object sender, System.EventArgs e)
         {
-            // Creating a state and changing a state's name (214) use the same dialog. Only the
+            // Creating a state and changing a state's name use the same dialog. Only the
             // last argument differs.
             frm_NewState aNewState = new frm_NewState(mAutomat, false);
             aNewState.ShowDialog();
@@ -232,9 +232,9 @@ namespace Automaton
         {
             // The start and end are passed as the label texts. When nothing has been clicked yet,
             // those texts are still the designer's defaults.
-            frm_NewActivity aNewState = new frm_NewActivity(mAutomat, lbl_StartState.Text, lbl_EndState.Text, false);
-            aNewState.ShowDialog();
-            aNewState.Dispose();
+            frm_NewActivity aNewActivity = new frm_NewActivity(mAutomat, lbl_StartState.Text, lbl_EndState.Text, false);
+            aNewActivity.ShowDialog();
+            aNewActivity.Dispose();
             DisplayUpdate();
         }
 
@@ -246,11 +246,11 @@ namespace Automaton
             DisplayUpdate();
         }
 
-        private void cnd_UpdateActName_Click(object sender, System.EventArgs e)
+        private void cmd_UpdateActName_Click(object sender, System.EventArgs e)
         {
-            frm_NewActivity aNewState = new frm_NewActivity(mAutomat, lbl_StartState.Text, lbl_EndState.Text, true);
-            aNewState.ShowDialog();
-            aNewState.Dispose();
+            frm_NewActivity aNewActivity = new frm_NewActivity(mAutomat, lbl_StartState.Text, lbl_EndState.Text, true);
+            aNewActivity.ShowDialog();
+            aNewActivity.Dispose();
             DisplayUpdate();
         }
 
@@ -501,7 +501,7 @@ namespace Automaton
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.lbl_EndState = new System.Windows.Forms.Label();
             this.lbl_StartState = new System.Windows.Forms.Label();
-            this.cnd_UpdateActName = new System.Windows.Forms.Button();
+            this.cmd_UpdateActName = new System.Windows.Forms.Button();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.cmd_Optimize = new System.Windows.Forms.Button();
             this.cmd_Test = new System.Windows.Forms.Button();
@@ -662,7 +662,7 @@ namespace Automaton
             this.groupBox1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.groupBox1.Controls.Add(this.lbl_EndState);
             this.groupBox1.Controls.Add(this.lbl_StartState);
-            this.groupBox1.Controls.Add(this.cnd_UpdateActName);
+            this.groupBox1.Controls.Add(this.cmd_UpdateActName);
             this.groupBox1.Controls.Add(this.cmd_NewActivity);
             this.groupBox1.Controls.Add(this.label4);
             this.groupBox1.Controls.Add(this.label2);
@@ -687,16 +687,16 @@ namespace Automaton
             this.lbl_StartState.Size = new System.Drawing.Size(89, 13);
             this.lbl_StartState.TabIndex = 16;
             // 
-            // cnd_UpdateActName
+            // cmd_UpdateActName
             // 
-            this.cnd_UpdateActName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.cnd_UpdateActName.Location = new System.Drawing.Point(49, 93);
-            this.cnd_UpdateActName.Name = "cnd_UpdateActName";
-            this.cnd_UpdateActName.Size = new System.Drawing.Size(111, 23);
-            this.cnd_UpdateActName.TabIndex = 14;
-            this.cnd_UpdateActName.Text = "Change / Delete";
-            this.cnd_UpdateActName.UseVisualStyleBackColor = true;
-            this.cnd_UpdateActName.Click += new System.EventHandler(this.cnd_UpdateActName_Click);
+            this.cmd_UpdateActName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmd_UpdateActName.Location = new System.Drawing.Point(49, 93);
+            this.cmd_UpdateActName.Name = "cmd_UpdateActName";
+            this.cmd_UpdateActName.Size = new System.Drawing.Size(111, 23);
+            this.cmd_UpdateActName.TabIndex = 14;
+            this.cmd_UpdateActName.Text = "Change / Delete";
+            this.cmd_UpdateActName.UseVisualStyleBackColor = true;
+            this.cmd_UpdateActName.Click += new System.EventHandler(this.cmd_UpdateActName_Click);
             // 
             // groupBox2
             // 

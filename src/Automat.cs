@@ -552,12 +552,12 @@ namespace Automaton
             float startX = aStartState.mMidPointX - aEndState.mMidPointX;
             float startY = aStartState.mMidPointY - aEndState.mMidPointY;
 
-            int signaendPoints = 1;
+            int signaX = 1;
             int signaY = 1;
 
             if (startX < 0)
             {
-                signaendPoints = -1;
+                signaX = -1;
             }
 
             if (startY < 0)
@@ -568,7 +568,7 @@ namespace Automaton
             // When the states share an X, dy/dx is ±infinity and Atan gives 90°, so vertical
             // arrows still work. Two states on the same point give NaN.
             double betrag = Math.Atan(Betrag(startY / startX));
-            float x = (float)(Math.Cos(betrag) * signaendPoints);
+            float x = (float)(Math.Cos(betrag) * signaX);
             float y = (float)(Math.Sin(betrag) * signaY);
 
             #region Punkte zeichnen
@@ -607,7 +607,7 @@ namespace Automaton
             {
                 textpoint.X += breite * y;
             }
-            if (signaendPoints > 0)
+            if (signaX > 0)
             {
                 textpoint.Y -= hoehe * x;
             }

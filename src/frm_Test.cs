@@ -78,11 +78,11 @@ namespace Automaton
         private void cmd_Test_Click(object sender, EventArgs e)
         {
             this.Disable();
-            int result;
-            int aMaxWords;
+            int tempWordSize;
+            int tempMaxWords;
             // Both fields must parse as integers, otherwise nothing is cleared and only a message
             // is shown.
-            if (int.TryParse(this.txt_WordSize.Text, out result) && int.TryParse(this.txt_MaxWords.Text, out aMaxWords))
+            if (int.TryParse(this.txt_WordSize.Text, out tempWordSize) && int.TryParse(this.txt_MaxWords.Text, out tempMaxWords))
             {
                 this.lst_Words.Items.Clear();
                 this.lst_Words.Items.Add("States:");
@@ -97,11 +97,11 @@ namespace Automaton
                 }
                 this.lst_Words.Items.Add("");
                 this.lst_Words.Items.Add("Words length " + this.txt_WordSize.Text + ", max " + this.txt_MaxWords.Text + " Words:");
-                int aWordsCount = 0;
+                int tempWordsCount = 0;
                 // The search starts from an empty word at the start state, so an accepting start
                 // state lists the empty word.
-                this.Test(this.mAutomat.StartState, "", 0, result, aMaxWords, ref aWordsCount);
-                this.lbl_Count.Text = aWordsCount.ToString();
+                this.Test(this.mAutomat.StartState, "", 0, tempWordSize, tempMaxWords, ref tempWordsCount);
+                this.lbl_Count.Text = tempWordsCount.ToString();
             }
             else
                 MessageBox.Show("Enter e valid word size.");
